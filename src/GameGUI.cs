@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GameGUI : MonoBehaviour
+{
+	public GameGUI()
+	{
+	}
+
+	private void OnGUI()
+	{
+	}
+}
