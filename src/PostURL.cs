@@ -48,7 +48,14 @@ public class PostURL : MonoBehaviour {
 	//===============================================================================================
 	// Use this for initialization
 	void Start () {	
-
+		EmailLabel = EmailInput.GetComponent<UIInput>();
+		ErrorLabel = ErrorObject.GetComponent<UILabel>();
+		submitButtonScript = submitButton.GetComponent<UIImageButton>();
+		retryButtonScript = menuButton.GetComponent<UIImageButton>();
+		okButtonScript = okButton.GetComponent<UIImageButton>();
+		cancelButtonScript = cancelButton.GetComponent<UIImageButton>();
+		identityVector = Vector3.zero;
+		outOfScreenVector = Registration.transform.position;
 	}
 	//===============================================================================================
 	

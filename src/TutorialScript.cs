@@ -47,6 +47,10 @@ public class TutorialScript : MonoBehaviour
 
     public void startTutorial()
     {
+        transform.localPosition = tutorialPos;
+        tweenRotation.enabled = true;
+        startPlaying = true;
+        resetTimer();
     }
 
     public void stopTutorial()
