@@ -49,10 +49,46 @@ public abstract class GameTest : IDisposable
 		return player;
 	}
 
-	// a touch that begins at the screen's centre, moves by (dx, dy) and ends, over three frames
-	protected static void Swipe(float dx, float dy)
+	// the player runs into a blank object of that name at x
+	protected static void Hit(string name, float x)
 	{
-		Vector2 start = new Vector2(Screen.width / 2, Screen.height / 2), end = start + new Vector2(dx, dy);
+		GameObject obstacle = new GameObject(name);
+		obstacle.transform.position = new Vector3(x, 0, PlayerController.playerZ);
+		GameObject.Find("Player").SendMessage("OnCollisionEnter", new Collision(obstacle));
+		Run();
+	}
+
+	// the screens, off the screen but for the main menu
+	protected static UIManagerScript Screens()
+	{
+		UIManagerScript ui = Add<UIManagerScript>("UIRoot");
+		ui.mainMaenuPrefab = new GameObject("MainMenu");
+		ui.resultScreenPrefab = new GameObject("ResultScreen");
+		ui.storeScreenPrefab = new GameObject("StoreScreen");
+		ui.meScreenPrefab = new GameObject("MeScreen");
+		ui.upgradsScreenPrefab = new GameObject("UpgradesScreen");
+		ui.purchaseScreenPrefab = new GameObject("PurchaseScreen");
+		ui.HeadStartPrefab = new GameObject("HeadStartScreen");
+		ui.weeklyChallengePrefab = new GameObject("WeeklyChallengeScreen");
+		foreach (GameObject screen in new[] { ui.resultScreenPrefab, ui.storeScreenPrefab, ui.meScreenPrefab, ui.upgradsScreenPrefab,
+			ui.purchaseScreenPrefab, ui.HeadStartPrefab, ui.weeklyChallengePrefab })
+			UIManagerScript.twinPositionToOutOFScreen(screen);
+		return ui;
+	}
+
+	protected static bool OnScreen(GameObject screen) { return screen.transform.position == Vector3.zero; }
+
+	protected static T Label<T>(string name, GameObject parent) where T : Component, new()
+	{
+		T label = Add<T>(name);
+		label.transform.parent = parent.transform;
+		return label;
+	}
+
+	// a touch that begins at (x, the screen's middle), moves by (dx, dy) and ends, over three frames
+	protected static void Swipe(float dx, float dy, float x = 240)
+	{
+		Vector2 start = new Vector2(x, Screen.height / 2), end = start + new Vector2(dx, dy);
 		foreach (Touch t in new[] { new Touch(start, TouchPhase.Began), new Touch(end, TouchPhase.Moved), new Touch(end, TouchPhase.Ended) })
 		{
 			Input.touches = new[] { t };
