@@ -76,6 +76,29 @@ public abstract class GameTest : IDisposable
 		return ui;
 	}
 
+	// the weekly challenge screen with its seven parts, labels and popup
+	protected static WeeklyChallengeScript Weekly(GameObject screen)
+	{
+		WeeklyChallengeScript weekly = screen.AddComponent<WeeklyChallengeScript>();
+		GameObject[] parts = new GameObject[7];
+		for (int i = 0; i < 7; i++)
+			parts[i] = Label<UILabel>("WeeklyPart" + i, screen).gameObject;
+		weekly.wc_part1 = parts[0];
+		weekly.wc_part2 = parts[1];
+		weekly.wc_part3 = parts[2];
+		weekly.wc_part4 = parts[3];
+		weekly.wc_part5 = parts[4];
+		weekly.wc_part6 = parts[5];
+		weekly.wc_part7 = parts[6];
+		weekly.showTimer = Label<UILabel>("WeeklyTimer", screen);
+		weekly.achievedDaysProgress = Label<UILabel>("WeeklyProgress", screen);
+		weekly.WC_PopupMessage = Add<TweenPosition>("WeeklyPopup");
+		weekly.WC_PopupObject = weekly.WC_PopupMessage.gameObject;
+		weekly.WC_Message = Label<UILabel>("WeeklyMessage", weekly.WC_PopupObject);
+		weekly.WC_AmountEarned = Label<UILabel>("WeeklyAmountEarned", weekly.WC_PopupObject);
+		return weekly;
+	}
+
 	protected static bool OnScreen(GameObject screen) { return screen.transform.position == Vector3.zero; }
 
 	protected static T Label<T>(string name, GameObject parent) where T : Component, new()
