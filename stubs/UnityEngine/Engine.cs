@@ -69,6 +69,7 @@ namespace UnityEngine
 		{
 			ClearScene();
 			pendingLevel = -1;
+			Application.loadedLevel = 0;
 			Time.Reset();
 			Input.touches = new Touch[0];
 			Input.acceleration = Vector3.zero;
