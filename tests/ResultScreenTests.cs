@@ -43,7 +43,7 @@ public class ResultScreenTests : GameTest
 	static string Proxy(TcpListener listener) { return "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port; }
 
 	[Fact]
-	public void TheScoreIsSentWithAValidEmailToTheScoreServer()
+	public async Task TheScoreIsSentWithAValidEmailToTheScoreServer()
 	{
 		UIManagerScript ui = Screens();
 		Add<GameScript>("Game");
@@ -85,8 +85,9 @@ public class ResultScreenTests : GameTest
 			GameScript.currentDiamondsCollected = 1;
 			GameScript.currentEnemiesHit = 2;
 			post.okButtonClicked();
-			Assert.StartsWith("POST http://apps.scores.example/games-score-fb/score_post.php", received.Result);
-			Assert.EndsWith("email=player%40example.com&score=12150&imei=" + SystemInfo.deviceUniqueIdentifier + "&platform=4", received.Result);
+			string request = await received;
+			Assert.StartsWith("POST http://apps.scores.example/games-score-fb/score_post.php", request);
+			Assert.EndsWith("email=player%40example.com&score=12150&imei=" + SystemInfo.deviceUniqueIdentifier + "&platform=4", request);
 			Run();
 			Assert.Equal("player@example.com", PlayerPrefs.GetString("Email"));
 			Assert.NotNull(GameObject.Find("Logo"));
