@@ -67,6 +67,7 @@ public class RunTests : GameTest
 		Assert.Equal(PlayerController.laneLeftX, PlayerController.playerX);
 		PlayerController.touchRight = true;
 		Run(15);
+		Assert.Equal(PlayerController.laneCenterX, PlayerController.playerX);
 		PlayerController.touchRight = true;
 		Run(15);
 		PlayerController.touchRight = true;
@@ -119,12 +120,16 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void TheMusicVolumeRisesToItsLimit()
+	public void TheMusicVolumeMovesToItsLimit()
 	{
 		CameraScript camera = Camera(23, -30, 0);
 		Run();
 		CameraScript.audioSource.volume = 0.2f;
 		camera.incVolHandler();
+		Run(150);
+		Assert.Equal(0.7f, CameraScript.audioSource.volume, 0.001f);
+		CameraScript.audioSource.volume = 1f;
+		camera.decVolHandler();
 		Run(150);
 		Assert.Equal(0.7f, CameraScript.audioSource.volume, 0.001f);
 	}
