@@ -113,9 +113,9 @@ public class PlayerController : MonoBehaviour
 	{
 		playerZ+=GameScript.gameSpeed;
 		
-		if(touchLeft && !changingLane)
+		if(touchLeft && !changeLaneToLeft)
 			MoveLeft();
-		if(touchRight && !changingLane)
+		if(touchRight && !changeLaneToRight)
 			MoveRight();
 		if(touchJump)
 		{
