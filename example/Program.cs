@@ -139,7 +139,7 @@ static class Program
 		return go;
 	}
 
-	static T Label<T>(string name, GameObject parent) where T : Component, new()
+	static T Child<T>(string name, GameObject parent) where T : Component, new()
 	{
 		return Make(name, 0, 0, 0, parent).AddComponent<T>();
 	}
@@ -296,18 +296,18 @@ static class Program
 
 		ui.resultScreenPrefab = ScreenObject("ResultScreen");
 		PostURL post = ui.resultScreenPrefab.AddComponent<PostURL>();
-		post.requestText = Label<GUIText>("RequestText", ui.resultScreenPrefab);
-		post.responseText = Label<GUIText>("ResponseText", ui.resultScreenPrefab);
-		post.alert = Label<GUIText>("Alert", ui.resultScreenPrefab);
-		post.responseText_leaderboard = Label<GUIText>("LeaderboardText", ui.resultScreenPrefab);
-		post.submitButton = Label<UIImageButton>("SubmitButton", ui.resultScreenPrefab).gameObject;
-		post.menuButton = Label<UIImageButton>("MenuButton", ui.resultScreenPrefab).gameObject;
+		post.requestText = Child<GUIText>("RequestText", ui.resultScreenPrefab);
+		post.responseText = Child<GUIText>("ResponseText", ui.resultScreenPrefab);
+		post.alert = Child<GUIText>("Alert", ui.resultScreenPrefab);
+		post.responseText_leaderboard = Child<GUIText>("LeaderboardText", ui.resultScreenPrefab);
+		post.submitButton = Child<UIImageButton>("SubmitButton", ui.resultScreenPrefab).gameObject;
+		post.menuButton = Child<UIImageButton>("MenuButton", ui.resultScreenPrefab).gameObject;
 		post.Registration = Make("Registration", 0, Screen.height * 2, 0);
-		post.EmailInput = Label<UIInput>("EmailInput", post.Registration).gameObject;
-		post.EmailInput.GetComponent<UIInput>().label = Label<UILabel>("EmailLabel", post.EmailInput);
-		post.ErrorObject = Label<UILabel>("ErrorLabel", post.Registration).gameObject;
-		post.okButton = Label<UIImageButton>("OkButton", post.Registration).gameObject;
-		post.cancelButton = Label<UIImageButton>("CancelButton", post.Registration).gameObject;
+		post.EmailInput = Child<UIInput>("EmailInput", post.Registration).gameObject;
+		post.EmailInput.GetComponent<UIInput>().label = Child<UILabel>("EmailLabel", post.EmailInput);
+		post.ErrorObject = Child<UILabel>("ErrorLabel", post.Registration).gameObject;
+		post.okButton = Child<UIImageButton>("OkButton", post.Registration).gameObject;
+		post.cancelButton = Child<UIImageButton>("CancelButton", post.Registration).gameObject;
 		screens.Add(post.Registration);
 
 		ui.storeScreenPrefab = ScreenObject("StoreScreen");
@@ -316,13 +316,13 @@ static class Program
 		store.PurchaseBtn = Make("PurchaseButton", 0, 0, 0, ui.storeScreenPrefab);
 
 		ui.purchaseScreenPrefab = ScreenObject("PurchaseScreen");
-		ui.purchaseScreenPrefab.AddComponent<PurchaseScreenManager>().balanceLabel = Label<UILabel>("BalanceLabel", ui.purchaseScreenPrefab);
+		ui.purchaseScreenPrefab.AddComponent<PurchaseScreenManager>().balanceLabel = Child<UILabel>("BalanceLabel", ui.purchaseScreenPrefab);
 
 		GameObject vendorCart = ScreenObject("VendorCartScreen");
 		VendorCartManager cart = vendorCart.AddComponent<VendorCartManager>();
-		cart.paansCounter = Label<UILabel>("PaansCounter", vendorCart);
-		cart.VendorCartBalance = Label<UILabel>("SuperBikeCount", vendorCart);
-		cart.HeadStartBal = Label<UILabel>("HeadStartCount", vendorCart);
+		cart.paansCounter = Child<UILabel>("PaansCounter", vendorCart);
+		cart.VendorCartBalance = Child<UILabel>("SuperBikeCount", vendorCart);
+		cart.HeadStartBal = Child<UILabel>("HeadStartCount", vendorCart);
 
 		ui.weeklyChallengePrefab = ScreenObject("WeeklyChallengeScreen");
 		WeeklyChallengeScript weekly = ui.weeklyChallengePrefab.AddComponent<WeeklyChallengeScript>();
@@ -337,13 +337,13 @@ static class Program
 		weekly.wc_part5 = parts[4];
 		weekly.wc_part6 = parts[5];
 		weekly.wc_part7 = parts[6];
-		weekly.showTimer = Label<UILabel>("WeeklyTimer", ui.weeklyChallengePrefab);
-		weekly.achievedDaysProgress = Label<UILabel>("WeeklyProgress", ui.weeklyChallengePrefab);
+		weekly.showTimer = Child<UILabel>("WeeklyTimer", ui.weeklyChallengePrefab);
+		weekly.achievedDaysProgress = Child<UILabel>("WeeklyProgress", ui.weeklyChallengePrefab);
 		weekly.WC_PopupObject = Make("WeeklyPopup", 0, 0, 0);
 		weekly.WC_PopupMessage = weekly.WC_PopupObject.AddComponent<TweenPosition>();
 		weekly.WC_PopupMessage.from = new Vector3(0, -200, 0);
-		weekly.WC_Message = Label<UILabel>("WeeklyMessage", weekly.WC_PopupObject);
-		weekly.WC_AmountEarned = Label<UILabel>("WeeklyAmountEarned", weekly.WC_PopupObject);
+		weekly.WC_Message = Child<UILabel>("WeeklyMessage", weekly.WC_PopupObject);
+		weekly.WC_AmountEarned = Child<UILabel>("WeeklyAmountEarned", weekly.WC_PopupObject);
 		weekly.WC_PopupObject.SetActiveRecursively(false);
 	}
 }

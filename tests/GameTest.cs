@@ -82,7 +82,7 @@ public abstract class GameTest : IDisposable
 		WeeklyChallengeScript weekly = screen.AddComponent<WeeklyChallengeScript>();
 		GameObject[] parts = new GameObject[7];
 		for (int i = 0; i < 7; i++)
-			parts[i] = Label<UILabel>("WeeklyPart" + i, screen).gameObject;
+			parts[i] = Child<UILabel>("WeeklyPart" + i, screen).gameObject;
 		weekly.wc_part1 = parts[0];
 		weekly.wc_part2 = parts[1];
 		weekly.wc_part3 = parts[2];
@@ -90,18 +90,18 @@ public abstract class GameTest : IDisposable
 		weekly.wc_part5 = parts[4];
 		weekly.wc_part6 = parts[5];
 		weekly.wc_part7 = parts[6];
-		weekly.showTimer = Label<UILabel>("WeeklyTimer", screen);
-		weekly.achievedDaysProgress = Label<UILabel>("WeeklyProgress", screen);
+		weekly.showTimer = Child<UILabel>("WeeklyTimer", screen);
+		weekly.achievedDaysProgress = Child<UILabel>("WeeklyProgress", screen);
 		weekly.WC_PopupMessage = Add<TweenPosition>("WeeklyPopup");
 		weekly.WC_PopupObject = weekly.WC_PopupMessage.gameObject;
-		weekly.WC_Message = Label<UILabel>("WeeklyMessage", weekly.WC_PopupObject);
-		weekly.WC_AmountEarned = Label<UILabel>("WeeklyAmountEarned", weekly.WC_PopupObject);
+		weekly.WC_Message = Child<UILabel>("WeeklyMessage", weekly.WC_PopupObject);
+		weekly.WC_AmountEarned = Child<UILabel>("WeeklyAmountEarned", weekly.WC_PopupObject);
 		return weekly;
 	}
 
 	protected static bool OnScreen(GameObject screen) { return screen.transform.position == Vector3.zero; }
 
-	protected static T Label<T>(string name, GameObject parent) where T : Component, new()
+	protected static T Child<T>(string name, GameObject parent) where T : Component, new()
 	{
 		T label = Add<T>(name);
 		label.transform.parent = parent.transform;

@@ -12,15 +12,15 @@ public class ResultScreenTests : GameTest
 	static PostURL ResultScreen(UIManagerScript ui)
 	{
 		PostURL post = ui.resultScreenPrefab.AddComponent<PostURL>();
-		post.submitButton = Label<UIImageButton>("SubmitButton", ui.resultScreenPrefab).gameObject;
-		post.menuButton = Label<UIImageButton>("MenuButton", ui.resultScreenPrefab).gameObject;
+		post.submitButton = Child<UIImageButton>("SubmitButton", ui.resultScreenPrefab).gameObject;
+		post.menuButton = Child<UIImageButton>("MenuButton", ui.resultScreenPrefab).gameObject;
 		post.Registration = new GameObject("Registration");
 		UIManagerScript.twinPositionToOutOFScreen(post.Registration);
-		post.EmailInput = Label<UIInput>("EmailInput", post.Registration).gameObject;
-		post.EmailInput.GetComponent<UIInput>().label = Label<UILabel>("EmailLabel", post.EmailInput);
-		post.ErrorObject = Label<UILabel>("ErrorLabel", post.Registration).gameObject;
-		post.okButton = Label<UIImageButton>("OkButton", post.Registration).gameObject;
-		post.cancelButton = Label<UIImageButton>("CancelButton", post.Registration).gameObject;
+		post.EmailInput = Child<UIInput>("EmailInput", post.Registration).gameObject;
+		post.EmailInput.GetComponent<UIInput>().label = Child<UILabel>("EmailLabel", post.EmailInput);
+		post.ErrorObject = Child<UILabel>("ErrorLabel", post.Registration).gameObject;
+		post.okButton = Child<UIImageButton>("OkButton", post.Registration).gameObject;
+		post.cancelButton = Child<UIImageButton>("CancelButton", post.Registration).gameObject;
 		return post;
 	}
 
@@ -127,7 +127,7 @@ public class ResultScreenTests : GameTest
 		UIManagerScript ui = Screens();
 		PostURL post = ResultScreen(ui);
 		StoreManager store = ui.storeScreenPrefab.AddComponent<StoreManager>();
-		ui.purchaseScreenPrefab.AddComponent<PurchaseScreenManager>().balanceLabel = Label<UILabel>("BalanceLabel", ui.purchaseScreenPrefab);
+		ui.purchaseScreenPrefab.AddComponent<PurchaseScreenManager>().balanceLabel = Child<UILabel>("BalanceLabel", ui.purchaseScreenPrefab);
 		Run();
 		ui.storeButtonClicked();
 		Assert.True(OnScreen(ui.storeScreenPrefab));

@@ -7,9 +7,9 @@ public class ScreenTests : GameTest
 	static VendorCartManager VendorCart()
 	{
 		VendorCartManager cart = Add<VendorCartManager>("VendorCartScreen");
-		cart.paansCounter = Label<UILabel>("PaansCounter", cart.gameObject);
-		cart.VendorCartBalance = Label<UILabel>("SuperBikeCount", cart.gameObject);
-		cart.HeadStartBal = Label<UILabel>("HeadStartCount", cart.gameObject);
+		cart.paansCounter = Child<UILabel>("PaansCounter", cart.gameObject);
+		cart.VendorCartBalance = Child<UILabel>("SuperBikeCount", cart.gameObject);
+		cart.HeadStartBal = Child<UILabel>("HeadStartCount", cart.gameObject);
 		return cart;
 	}
 
@@ -53,7 +53,7 @@ public class ScreenTests : GameTest
 		UIManagerScript ui = Screens();
 		StoreManager store = ui.storeScreenPrefab.AddComponent<StoreManager>();
 		PurchaseScreenManager purchase = ui.purchaseScreenPrefab.AddComponent<PurchaseScreenManager>();
-		purchase.balanceLabel = Label<UILabel>("BalanceLabel", ui.purchaseScreenPrefab);
+		purchase.balanceLabel = Child<UILabel>("BalanceLabel", ui.purchaseScreenPrefab);
 		VendorCartManager cart = VendorCart();
 		PlayerPrefs.SetInt("Coins", 500);
 		Run();

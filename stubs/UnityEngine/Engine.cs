@@ -20,10 +20,10 @@ namespace UnityEngine
 		public static void Frame(int count = 1)
 		{
 			for (int i = 0; i < count; i++)
-				Frame();
+				RunFrame();
 		}
 
-		static void Frame()
+		static void RunFrame()
 		{
 			Time.Advance();
 			MonoBehaviour[] fresh = awake.ToArray();

@@ -26,7 +26,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public override string ToString() { return name; }
 	}
 
 	public class GameObject : Object
@@ -42,8 +41,6 @@ namespace UnityEngine
 			transform = AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
-
-		public GameObject() : this("New Game Object") { }
 
 		public bool active
 		{
@@ -161,8 +158,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
