@@ -152,7 +152,9 @@ public class CollectiblesScript : MonoBehaviour {
 		switch(transform.name){
 			case COIN:
 			case COIN1:
-				onCoinCollect();
+				if (renderer.enabled){
+					onCoinCollect();
+				}
 				break;
 
 			case MAGNET:

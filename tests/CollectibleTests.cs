@@ -55,6 +55,7 @@ public class CollectibleTests : GameTest
 		Assert.True(coins[2].renderer.enabled);
 		Assert.True(coins[2].transform.position.x < 13);
 		Run(30);
+		Take(coins[2]);
 		Assert.False(coins[2].renderer.enabled);
 		Assert.True(coins[3].renderer.enabled);
 		Assert.Equal(6, GameScript.currentCoinsCollected);
