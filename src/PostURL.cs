@@ -132,7 +132,7 @@ public class PostURL : MonoBehaviour {
 			}
         }
 		
-		returnString[i] = s;
+		returnString[i] = s.Trim();
 		return returnString;        
 	}
 	//===============================================================================================
@@ -157,7 +157,7 @@ public class PostURL : MonoBehaviour {
 	//===============================================================================================
 	static bool IsValidEmail(string email) 
 	{ 
-		System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex (@"^(?(\"")(\""[^\""]+?\""@)|(([0-9a-z]((\.(?!\.))|[-!#\$%&'\*\+/=\?\^`\{\}\|~\w])*)(?<=[0-9a-z])@))(?(\[)(\[(\d{1,3}\.){3}\d{1,3}\])|(([0-9a-z][-\w]*[0-9a-z]*\.)+[a-z0-9]{2,17}))$");
+		System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex (@"^(?(\"")(\""[^\""]+?\""@)|(([0-9a-z]((\.(?!\.))|[-!#\$%&'\*\+/=\?\^`\{\}\|~\w])*)(?<=[0-9a-z])@))(?(\[)(\[(\d{1,3}\.){3}\d{1,3}\])|(([0-9a-z][-\w]*[0-9a-z]*\.)+[a-z0-9]{2,17}))$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 		return !string.IsNullOrEmpty(email) && (rx.IsMatch(email));
 	}
 	//===============================================================================================
@@ -207,8 +207,8 @@ public class PostURL : MonoBehaviour {
 	public void cancelButtonClicked(){
 		ErrorLabel.text = string.Empty;
 		tweenPositionOutOfScreen(Registration);
-		submitButtonScript.enabled = false;
-		retryButtonScript.enabled = false;
+		submitButtonScript.enabled = true;
+		retryButtonScript.enabled = true;
 		submitting = false;
 	}
 	//===============================================================================================
@@ -229,6 +229,8 @@ public class PostURL : MonoBehaviour {
 			send();
 		}else{
 			ErrorLabel.text = "EmailID is wrong";
+			okButtonScript.enabled = true;
+			cancelButtonScript.enabled = true;
 		}
 	}
 	//===============================================================================================

@@ -68,12 +68,14 @@ public class ResultScreenTests : GameTest
 			email.text = "not an email";
 			post.okButtonClicked();
 			Assert.Equal("EmailID is wrong", error.text);
+			Assert.True(post.okButton.GetComponent<UIImageButton>().enabled && post.cancelButton.GetComponent<UIImageButton>().enabled);
 			post.cancelButtonClicked();
 			Assert.False(OnScreen(post.Registration));
 			Assert.Equal("", error.text);
+			Assert.True(post.submitButton.GetComponent<UIImageButton>().enabled && post.menuButton.GetComponent<UIImageButton>().enabled);
 
 			Environment.SetEnvironmentVariable("http_proxy", Proxy(closed));
-			email.text = "player@example.com";
+			email.text = "Player@example.com";
 			post.okButtonClicked();
 			Run();
 			Assert.Equal("Connection Error", error.text);
@@ -87,9 +89,9 @@ public class ResultScreenTests : GameTest
 			post.okButtonClicked();
 			string request = await received;
 			Assert.StartsWith("POST http://apps.scores.example/games-score-fb/score_post.php", request);
-			Assert.EndsWith("email=player%40example.com&score=12150&imei=" + SystemInfo.deviceUniqueIdentifier + "&platform=4", request);
+			Assert.EndsWith("email=Player%40example.com&score=12150&imei=" + SystemInfo.deviceUniqueIdentifier + "&platform=4", request);
 			Run();
-			Assert.Equal("player@example.com", PlayerPrefs.GetString("Email"));
+			Assert.Equal("Player@example.com", PlayerPrefs.GetString("Email"));
 			Assert.NotNull(GameObject.Find("Logo"));
 		}
 		finally
@@ -152,7 +154,7 @@ public class ResultScreenTests : GameTest
 	[Fact]
 	public void FilterStringSplitsAtTheFilterAndTrims()
 	{
-		Assert.Equal(new[] { "a", "b", "c" }, PostURL.filterString("a| b |c", '|'));
+		Assert.Equal(new[] { "a", "b", "c" }, PostURL.filterString("a| b | c", '|'));
 		Assert.Equal(new[] { "a b" }, PostURL.filterString(" a b ", '|'));
 	}
 }
