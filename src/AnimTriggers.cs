@@ -322,7 +322,7 @@ public class AnimTriggers:MonoBehaviour
 			{		
 				if(PlayerController.state==PlayerController.CharacterState.Punch || PlayerController.bikeActivated)
 				{
-					AttackingEnemyAI.enemyDie=true;
+					col.gameObject.GetComponent<AttackingEnemyAI>().enemyDie=true;
 					GameScript.currentEnemiesHit++;
 				}
 				else

@@ -28,7 +28,7 @@ public class AttackingEnemyAI : MonoBehaviour
 	
 	public bool activateEnemy=false;
 	public bool isCopterEnemy;
-	public static bool enemyDie=false;
+	public bool enemyDie=false;
 	
 	Collider collider;
 	

@@ -20,6 +20,7 @@ public class EnemyTests : GameTest
 	{
 		GameObject path = Add<PathObject>("Path").gameObject;
 		AttackingEnemyAI center = Enemy(path, PlayerController.laneCenterX, 100);
+		AttackingEnemyAI ahead = Enemy(path, PlayerController.laneRightX, 130);
 		AttackingEnemyAI right = Enemy(path, PlayerController.laneRightX, 100);
 		Player();
 		Run(10);
@@ -38,6 +39,7 @@ public class EnemyTests : GameTest
 		GameObject.Find("Player").SendMessage("OnCollisionEnter", new Collision(right.gameObject));
 		Run();
 		Assert.True(Playing(right, "hurt"));
+		Assert.True(Playing(ahead, "hit"));
 		Assert.False(right.GetComponent<CapsuleCollider>().enabled);
 		Assert.Equal(1, GameScript.currentEnemiesHit);
 		Run(5);
