@@ -129,7 +129,7 @@ public class PlayerController : MonoBehaviour
 		}
 		touchLeft=touchRight=touchJump=touchSlide=false;
 		
-		if((state==CharacterState.Jump && !player.IsPlaying("jump")) || (state==CharacterState.Roll && !player.IsPlaying("roll")))
+		if((state==CharacterState.Jump && !player.IsPlaying("jump")) || (state==CharacterState.Roll && !player.IsPlaying("roll")) || (state==CharacterState.Run && !player.isPlaying))
 		{
 			state=CharacterState.Run;
 			player.Play("run");

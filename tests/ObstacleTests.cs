@@ -57,18 +57,21 @@ public class ObstacleTests : GameTest
 	[Fact]
 	public void RollingUnderIsSafeAndACarInTheNewLanePushesBackThenCaptures()
 	{
-		Player();
+		Animation animation = Player().GetComponent<Animation>();
 		PlayerController.touchSlide = true;
 		Run();
 		Hit("OverHang", PlayerController.laneCenterX);
 		Assert.False(PlayerController.playerDied);
+		Run(30);
 		PlayerController.touchLeft = true;
 		Run();
 		Hit("car", PlayerController.laneLeftX);
 		Assert.Equal(PlayerController.Lane.Center, PlayerController.lane);
 		Assert.True(PlayerController.enemyChasing);
 		Assert.False(PlayerController.playerDied);
-		Run(15);
+		Assert.True(animation.IsPlaying("stumble"));
+		Run(31);
+		Assert.True(animation.IsPlaying("run"));
 		PlayerController.touchRight = true;
 		Run();
 		Hit("car", PlayerController.laneRightX);

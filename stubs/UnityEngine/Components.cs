@@ -40,6 +40,8 @@ namespace UnityEngine
 			return name == playing && Time.time - startTime < 1f / this[name].speed;
 		}
 
+		public bool isPlaying { get { return playing != null && IsPlaying(playing); } }
+
 		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 	}
 
