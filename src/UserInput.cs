@@ -184,11 +184,11 @@ public class UserInput : MonoBehaviour {
 			if(PlayerController.touchJump == true || PlayerController.touchSlide == true || PlayerController.touchLeft == true || PlayerController.touchRight == true || PlayerController.touchAttack == true)
 			{
 			
-				if(AnimTriggers.currenTutorialState == "TutorialColliderRight")
+				if(AnimTriggers.currenTutorialState == AnimTriggers.TUT_RIGHT)
 				{
 					if(PlayerController.touchRight == true)
 					{
-						AnimTriggers.currenTutorialState ="TutorialColliderLeft";
+						AnimTriggers.currenTutorialState =AnimTriggers.TUT_LEFT;
 						
 					}
 					else
@@ -202,11 +202,11 @@ public class UserInput : MonoBehaviour {
 						return;
 					}
 				}
-				else if(AnimTriggers.currenTutorialState == "TutorialColliderLeft")
+				else if(AnimTriggers.currenTutorialState == AnimTriggers.TUT_LEFT)
 				{
 					if(PlayerController.touchLeft == true)
 					{
-						AnimTriggers.currenTutorialState ="TutorialColliderJump";
+						AnimTriggers.currenTutorialState =AnimTriggers.TUT_JUMP;
 					}
 					else
 					{
@@ -219,11 +219,11 @@ public class UserInput : MonoBehaviour {
 						return;
 					}
 				}
-				else if(AnimTriggers.currenTutorialState == "TutorialColliderJump")
+				else if(AnimTriggers.currenTutorialState == AnimTriggers.TUT_JUMP)
 				{
 					if(PlayerController.touchJump == true)
 					{
-						AnimTriggers.currenTutorialState ="TutorialColliderRoll";
+						AnimTriggers.currenTutorialState =AnimTriggers.TUT_ROLL;
 					}
 					else
 					{
@@ -236,11 +236,11 @@ public class UserInput : MonoBehaviour {
 						return;
 					}
 				}
-				else if(AnimTriggers.currenTutorialState == "TutorialColliderRoll")
+				else if(AnimTriggers.currenTutorialState == AnimTriggers.TUT_ROLL)
 				{
 					if(PlayerController.touchSlide == true)
 					{
-						AnimTriggers.currenTutorialState = "TutorialColliderPunch";
+						AnimTriggers.currenTutorialState = AnimTriggers.TUT_PUNCH;
 						AnimTriggers.tutorialComplete = true;
 						
 					}
