@@ -18,7 +18,7 @@ public class AnimTriggers:MonoBehaviour
 		const string ROAD_BLOCK = "RoadBlock";
 		const string SHOPING_KART = "ShopingKart";
 		const string GATE_03 = "gate_03_2";
-		const string GATE_04 = "gate_02_collider";
+		const string GATE_02 = "gate_02_collider";
 		const string CARRIAGE = "Carriage";		
 		public const string TUT_RIGHT = "TutorialColliderRight";
 	public const string TUT_LEFT = "TutorialColliderLeft";
@@ -232,7 +232,7 @@ public class AnimTriggers:MonoBehaviour
 		case PARKED_TRUCK:		
 		case NEWS_VAN:
 		case GATE_03:
-		case GATE_04:
+		case GATE_02:
 		case ROAD_BLOCK:
 		case SHOPING_KART:
 			if(obsX<PlayerController.laneCenterX -5f)
@@ -289,7 +289,7 @@ public class AnimTriggers:MonoBehaviour
 			else if(PlayerController.lane==ObstacleLane)
 			{									
 				GameScript.gameSpeed=0;
-				if(col.gameObject.name==GATE_04 ||col.gameObject.name==GATE_03)
+				if(col.gameObject.name==GATE_02 ||col.gameObject.name==GATE_03)
 				{
 					PlayerController.fallFront=true;
 				}
