@@ -8,9 +8,9 @@ public class BikeController : MonoBehaviour
 	
 	public static BikeController bikeControllerObject;
 	
-	int tempCounter =0;
+	int frameCounter =0;
 	
-	bool tempBool=false;
+	bool showEffect=false;
 	
 	void Start ()
 	{
@@ -21,16 +21,16 @@ public class BikeController : MonoBehaviour
 	
 	void Update()
 	{
-		tempCounter++;
-		if(tempCounter%5==0)
+		frameCounter++;
+		if(frameCounter%5==0)
 		{
-			if(tempBool)
-				tempBool=false;
+			if(showEffect)
+				showEffect=false;
 			else
-				tempBool=true;
+				showEffect=true;
 		}
 		
-		if(tempBool)
+		if(showEffect)
 		{	
 			effect.transform.renderer.enabled=true;
 			effect1.transform.renderer.enabled=false;

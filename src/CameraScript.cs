@@ -9,7 +9,7 @@ public class CameraScript: MonoBehaviour
 	float laneLeftX=-13f;
 	float laneCenterX=0f;
 	float laneRightX=13f;
-	float tempLaneX;
+	float targetLaneX;
 	
 	float cameraY=23f,cameraZ=-30f,cameraPitZ=-25f,camerafallBackZ=-25f;
 	float cameraJumpY=30f;
@@ -159,11 +159,11 @@ public class CameraScript: MonoBehaviour
 			
 			
 			if(PlayerController.lane==PlayerController.Lane.Center)
-				tempLaneX=laneCenterX;
+				targetLaneX=laneCenterX;
 			else if(PlayerController.lane==PlayerController.Lane.Left)
-				tempLaneX=laneLeftX;
+				targetLaneX=laneLeftX;
 			else if(PlayerController.lane==PlayerController.Lane.Right)
-				tempLaneX=laneRightX;
+				targetLaneX=laneRightX;
 			
 			if(PlayerController.changeLaneToLeft) 
 				MoveLeft();
@@ -197,16 +197,16 @@ public class CameraScript: MonoBehaviour
 	public void MoveRight()
 	{		
 		transform.Translate(Vector3.right * laneChangingSpeed ,Space.World);
-		if(transform.position.x>tempLaneX)
-			transform.position =new Vector3(tempLaneX,transform.position.y,transform.position.z);
+		if(transform.position.x>targetLaneX)
+			transform.position =new Vector3(targetLaneX,transform.position.y,transform.position.z);
 	}	
 	
 	
 	public void MoveLeft()
 	{		
 		transform.Translate(-Vector3.right * laneChangingSpeed ,Space.World);
-		if(transform.position.x<tempLaneX)
-			transform.position =new Vector3(tempLaneX,transform.position.y,transform.position.z);
+		if(transform.position.x<targetLaneX)
+			transform.position =new Vector3(targetLaneX,transform.position.y,transform.position.z);
 	}
 	
 	public void MoveDown()
