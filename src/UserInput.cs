@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class UserInput : MonoBehaviour {
 	
@@ -83,7 +82,6 @@ public class UserInput : MonoBehaviour {
 	
 	public static float Sensitivity = 1f;
 
-	static Dictionary<string,int> ar;
 	#endregion
 	
 	#region Methods
