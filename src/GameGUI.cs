@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class GameGUI : MonoBehaviour
 {
-	public GameGUI()
-	{
-	}
-
 	private void OnGUI()
 	{
 	}

@@ -6,9 +6,6 @@ using System.Collections.Generic;
 public class particleHandler : MonoBehaviour {
 
 	public ParticleRenderer obj;
-	public particleHandler ()
-	{
-	}
 
 	
 	public void turnOn ()
